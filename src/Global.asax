@@ -1,0 +1,1 @@
+<%@ Application Inherits="AlneDex.Web.BLTemplate.MvcApplication" Language="C#" %>
