@@ -74,11 +74,10 @@ namespace AlneDex.Web.BLTemplate
             RegisterArea(routes, "SimpleQuestionnaire", "CompanyEvaluationInstanceView", "AlneDex.Mvc.Community.SimpleQuestionnaire.Controllers");
             RegisterArea(routes, "SimpleQuestionnaire", "CompanyEvaluationInstanceEdit", "AlneDex.Mvc.Marketplace.SimpleQuestionnaire.Controllers");
 
-            // This evaluates to "Directory1". Route names must be unique within the collection,
-            // and adding a duplicate name throws.
+            // Route names must be unique within the collection, and adding a duplicate name throws.
             var areaRoute = routes.MapRoute(
-                "Directory" + 1,
-                "Directory" + "/{controller}/{action}/{objectid}",
+                "Directory1",
+                "Directory/{controller}/{action}/{objectid}",
                 new { controller = "Home", action = "Default", objectid = UrlParameter.Optional },
                 new[] { "AlneDex.Mvc.Community.Directory.Controllers" });
             // MapRoute does not set the area, so it is stored here. Without it, MVC looks for
